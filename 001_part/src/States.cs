@@ -32,8 +32,8 @@ public class States : MonoBehaviour {
     public static int adcount;
 
     /// <summary>
-    /// Only these fields are reset; all other statics keep whatever they held before, starting at
-    /// zero or false.
+    /// A level starts here: only these fields are reset and play begins; all other statics keep
+    /// whatever they held before, starting at zero or false.
     /// </summary>
     void Start () // Use this for initialization
     {
@@ -46,6 +46,7 @@ public class States : MonoBehaviour {
         kickdamage = 1;
         foreheaddamage = 5;
         killcount = 0;
+        playing = true;
     }
 	
    
