@@ -58,7 +58,7 @@ public static class Host
     static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 
     static GameObject Active(string name) => GameObject.Find(name) ?? throw new ArgumentException("no active object " + name);
-    static GameObject Seek(string name) => Engine.Seek(name) ?? throw new ArgumentException("no object " + name);
+    static GameObject Seek(string name) => GameObject.Find(name) ?? Engine.Seek(name) ?? throw new ArgumentException("no object " + name);
 
     /// <summary>A button wired to that public method on the object's components.</summary>
     static void Press(GameObject go, string method, string[] args)

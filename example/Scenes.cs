@@ -27,7 +27,11 @@ public static class Scenes
     static GameObject Go(string name, GameObject parent = null, params Type[] types)
     {
         var go = new GameObject(name, types);
-        if (parent != null) go.transform.parent = parent.transform;
+        if (parent != null)
+        {
+            go.transform.parent = parent.transform;
+            go.transform.localPosition = Vector3.zero;
+        }
         return go;
     }
 
@@ -35,7 +39,7 @@ public static class Scenes
     static GameObject Solid(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0)
     {
         var go = Go(name, parent, typeof(Collider));
-        go.transform.position = new Vector3(x, y, z);
+        go.transform.localPosition = new Vector3(x, y, z);
         return go;
     }
     static GameObject Off(GameObject go) { go.SetActive(false); return go; }

@@ -32,7 +32,7 @@ public static class Play
         return output.ToString();
     }
 
-    public static GameObject Obj(string path) => Engine.Seek(path);
+    public static GameObject Obj(string path) => GameObject.Find(path) ?? Engine.Seek(path);
     public static T Get<T>(string path) => Obj(path).GetComponent<T>();
     public static string Text(string path) => Get<Text>(path).text;
     public static bool Shown(string path) => Obj(path) != null && Obj(path).activeInHierarchy;
