@@ -282,8 +282,8 @@ public static class Scenes
         var video = Add<Myvideo>("video");
         video.dartsui = darts;
         video.wavesui = waves;
-        video.dartbutton = Go("dart", video.gameObject).transform;
-        video.wavebutton = Go("wave", video.gameObject).transform;
+        video.dartbutton = Off(Go("dart", video.gameObject)).transform;
+        video.wavebutton = Off(Go("wave", video.gameObject)).transform;
         var costume = Add<setcostume>("costume");
         Dress(costume);
         costume.horns = horns;
@@ -313,6 +313,7 @@ public static class Scenes
     {
         var a = Go("armoury", null, typeof(AudioSource), typeof(armoury)).GetComponent<armoury>();
         a.ClickSound = a.GetComponent<AudioSource>();
+        a.ClickSound.clip = Named<AudioClip>("click");
         a.xptext = Label("xp", null);
         a.costpunch = Label("costpunch", null); a.costkick = Label("costkick", null);
         a.costforehead = Label("costforehead", null); a.costsleepdart = Label("costsleepdart", null);
