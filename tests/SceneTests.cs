@@ -132,9 +132,12 @@ public class SceneTests
         Start("traffic");
         Do("touch car car(Clone)", "touch taxi car(Clone)");
         Assert.Null(Obj("taxi"));
-        Start("traffic");
-        Do("touch taxi/view Player");
-        Assert.True(Shown("taxi/brake"));
+        foreach (var ahead in new[] { "Player", "path/brake" })
+        {
+            Start("traffic");
+            Do("touch taxi/view " + ahead);
+            Assert.True(Shown("taxi/brake"));
+        }
     }
 
     [Fact]
