@@ -49,7 +49,7 @@ public static class Host
             }
             if (Engine.Frame()) Engine.Frame();
         }
-        catch (Exception e) when (e is ArgumentException || e is IndexOutOfRangeException || e is FormatException)
+        catch (Exception e) when (!(e is TargetInvocationException))
         {
             Console.WriteLine("error: " + e.Message);
         }
