@@ -49,7 +49,7 @@ public static class Host
             }
             if (Engine.Frame()) Engine.Frame();
         }
-        catch (Exception e) when (!(e is TargetInvocationException))
+        catch (Exception e)
         {
             Console.WriteLine("error: " + e.Message);
         }
