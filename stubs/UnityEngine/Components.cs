@@ -31,8 +31,9 @@ namespace UnityEngine
 
         public bool Play(string animation) { playing = animation; queued = new List<string>(); return true; }
         public void CrossFade(string animation, float fadeLength = 0.3f) => Play(animation);
-        public void PlayQueued(string animation) => queued.Add(animation);
-        public void CrossFadeQueued(string animation) => queued.Add(animation);
+        // A new list each time, so a copy made by Instantiate never shares its original's queue.
+        public void PlayQueued(string animation) => queued = queued.Append(animation).ToList();
+        public void CrossFadeQueued(string animation) => PlayQueued(animation);
         public void Stop() { playing = null; queued = new List<string>(); }
         public bool IsPlaying(string name) => playing == name;
     }
