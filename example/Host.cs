@@ -102,6 +102,7 @@ public static class Host
                 case Animator a: s += ", parameters " + a; break;
                 case AudioSource a: s += ", sound " + (a.playing?.name ?? "none"); break;
                 case RectTransform r: s += ", anchored " + r.anchoredPosition; break;
+                case Renderer r when r.sharedMaterial != null: s += ", texture " + (r.sharedMaterial.mainTexture?.name ?? "none"); break;
             }
         return s + ", position " + go.transform.position + ", rotation " + go.transform.eulerAngles;
     }

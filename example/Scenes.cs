@@ -285,20 +285,26 @@ public static class Scenes
         video.dartbutton = Off(Go("dart", video.gameObject)).transform;
         video.wavebutton = Off(Go("wave", video.gameObject)).transform;
         var costume = Add<setcostume>("costume");
-        Dress(costume);
+        Dress(costume, hero, horns);
         costume.horns = horns;
         costume.belt = belt;
         Add<GeneralSharing>("share").killsgame = xp;
     }
 
-    /// <summary>The suit, head and horn materials and each colour's textures for them.</summary>
-    static void Dress(Component c)
+    /// <summary>
+    /// The suit, head and horn materials, each colour's textures for them, and the model's suit, head
+    /// and horns wearing them.
+    /// </summary>
+    static void Dress(Component c, GameObject model, GameObject[] horns)
     {
         foreach (var part in new[] { "suit", "head", "horn" })
         {
-            c.GetType().GetField(part).SetValue(c, new Material(part));
+            var worn = new Material(part);
+            c.GetType().GetField(part).SetValue(c, worn);
             foreach (var colour in new[] { "black", "red", "green" })
                 c.GetType().GetField(colour + part).SetValue(c, Named<Texture>(colour + part));
+            foreach (var wearer in part == "horn" ? horns : new[] { Go(part, model) })
+                wearer.AddComponent<Renderer>().sharedMaterial = worn;
         }
     }
 
@@ -331,7 +337,7 @@ public static class Scenes
         a.horns = new GameObject[4];
         for (int i = 0; i < 4; i++) a.horns[i] = Go("horn" + i, preview);
         a.herobelt = Go("belt", preview);
-        Dress(a);
+        Dress(a, preview, a.horns);
         a.ad = Ad();
         Shop(a.xptext);
     }
@@ -366,7 +372,7 @@ public static class Scenes
     static void Traffic()
     {
         var prefabs = Prefabs();
-        var turner = Go("turner", prefabs, typeof(Animation));
+        var turner = Go("turner", prefabs, typeof(Animation), typeof(Collider));
         var car = Solid("car", prefabs);
         Solid("Player", null, -20, 0, 100);
         var path = Go("path");

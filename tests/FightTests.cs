@@ -61,10 +61,11 @@ public class FightTests
         Assert.Equal(280f / 300, Get<Image>("hud/lifebar").fillAmount, 3);
         Assert.Equal("-20", Text("hud/gone"));
         Do("touch villan1/fist30 Player", "touch villan1/fist40 Player", "touch villan1/fist50 Player", "touch villan1/fist60 Player");
-        Assert.Equal("90", Text("hud/life"));
-        Do("touch villan1/fist60 Player");
+        Assert.Equal("100", Text("hud/life"));
+        Assert.Equal("-60", Text("hud/gone"));
+        Do("touch villan1/fist50 Player");
         Assert.True(Shown("Joysticks"));
-        Do("touch villan1/fist60 Player");
+        Do("touch villan1/fist50 Player");
         Assert.Equal("0", Text("hud/life"));
         Assert.False(Shown("Joysticks"));
         Assert.False(States.playing);
@@ -308,9 +309,11 @@ public class FightTests
     public void TheBombLeftAloneExplodesAndItsBlastKills()
     {
         Start("level");
-        Do("wait 125");
+        Do("wait 124.9");
+        Assert.Equal("0:00", Text("hud/bombtimer"));
         Assert.False(Shown("bombblast"));
-        Do("wait 1");
+        Do("wait 0.1");
+        Assert.True(Shown("bombblast"));
         Assert.Equal("0.0 S", Text("hud/bombtimer"));
         Assert.Equal("jerk", Playing("Player/CameraAxis/camyAxis/Camera"));
         Do("touch bombblast Player");
@@ -377,7 +380,8 @@ public class FightTests
         Assert.NotEqual("", Text("tip"));
         foreach (var (button, ltl) in new[] { ("GoHome", 0), ("armoury", -2) })
         {
-            Do("load level", "Player " + button);
+            Do("load level", "key Escape", "Player " + button);
+            Assert.Equal(1, Time.timeScale);
             Assert.Equal(ltl, States.ltl);
             Assert.Equal("loading", Application.loadedLevelName);
         }
@@ -394,9 +398,8 @@ public class FightTests
     {
         Start("level");
         Do("pref color 0", "pref horn 2", "pref belt 0", "load level");
-        var costume = Get<setcostume>("costume");
-        Assert.Same(costume.blacksuit, costume.suit.mainTexture);
-        Assert.Same(costume.blackhorn, costume.horn.mainTexture);
+        foreach (var part in new[] { "suit", "head", "horn2" })
+            Assert.Contains("texture black" + part.TrimEnd('2'), Do("show Player/body/model/hero/" + part));
         Assert.True(Shown("Player/body/model/hero/horn2") && !Shown("Player/body/model/hero/horn1"));
         Assert.False(Shown("Player/body/model/hero/belt"));
     }

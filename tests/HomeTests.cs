@@ -74,15 +74,15 @@ public class HomeTests
     {
         Armoury();
         Assert.True(Shown("red") && Shown("hornchoice2") && Shown("preview/belt"));
-        var a = Get<armoury>("armoury");
+        Assert.Contains("texture redsuit", Do("show preview/suit"));
         Do("armoury goblack");
         Assert.Equal(0, PlayerPrefs.GetInt("color"));
         Assert.True(Shown("black") && !Shown("red"));
-        Assert.Same(a.blacksuit, a.suit.mainTexture);
-        Assert.Same(a.blackhead, a.head.mainTexture);
+        Assert.Contains("texture blacksuit", Do("show preview/suit"));
+        Assert.Contains("texture blackhead", Do("show preview/head"));
         Assert.Equal("click", Get<AudioSource>("armoury").playing.name);
         Do("armoury gogreen");
-        Assert.Same(a.greenhorn, a.horn.mainTexture);
+        Assert.Contains("texture greenhorn", Do("show preview/horn1"));
         Do("armoury horn4");
         Assert.Equal(3, PlayerPrefs.GetInt("horn"));
         Assert.True(Shown("preview/horn3") && Shown("hornchoice4") && !Shown("preview/horn1"));
@@ -94,9 +94,9 @@ public class HomeTests
     [Fact]
     public void LeavingTheArmouryReportsTheChoicesAndGoesHome()
     {
-        Armoury("pref life 120", "pref color 2");
+        Armoury("pref life 120");
         Do("armoury home");
-        Assert.Equal(new[] { "CArmoury/exit/power7", "CArmoury/exit/health120", "CArmoury/exit/color2", "CArmoury/exit/horn0" },
+        Assert.Equal(new[] { "CArmoury/exit/power7", "CArmoury/exit/health120", "CArmoury/exit/color1", "CArmoury/exit/horn1" },
             AndroidGoogleAnalytics.sent.GetRange(1, 4));
         Assert.Equal("0", Application.loadedLevelName);
         Do("load armoury");
@@ -118,15 +118,16 @@ public class HomeTests
     }
 
     [Fact]
-    public void ARewardedVideoPaysCoins()
+    public void ARewardedVideoPaysCoinsThatTheArmourySpends()
     {
-        Start("0");
-        Do("pref xp 50", "wait 2");
+        Armoury("pref xp 250");
+        Do("wait 2");
         Assert.True(Shown("video/button"));
         Assert.Contains("offer popup", Do("video play"));
-        Assert.Equal(150, PlayerPrefs.GetInt("xp"));
-        Assert.Equal("150", Text("xp"));
+        Assert.Equal("350", Text("xp"));
         Assert.False(Shown("video/button"));
+        Do("armoury buypunch");
+        Assert.Equal(50, PlayerPrefs.GetInt("xp"));
     }
 
     [Fact]

@@ -132,12 +132,14 @@ public class SceneTests
         Start("traffic");
         Do("touch car car(Clone)", "touch taxi car(Clone)");
         Assert.Null(Obj("taxi"));
-        foreach (var ahead in new[] { "Player", "path/brake" })
+        foreach (var ahead in new[] { "Player", "path/brake", "turner(Clone)" })
         {
             Start("traffic");
-            Do("touch taxi/view " + ahead);
+            Do("touch taxi path/0", "touch taxi s001", "touch taxi/view " + ahead);
             Assert.True(Shown("taxi/brake"));
         }
+        Do("leave taxi/view turner(Clone)", "touch taxi/view Player", "leave taxi/view Player", "touch taxi/view taxi/brake");
+        Assert.False(Get<carview>("taxi/view").playerin);
     }
 
     [Fact]
@@ -147,14 +149,11 @@ public class SceneTests
         Do("slide Canvas/CarRotation 90", "platform RotateAround", "slide Canvas/Light 30", "light RotateAround");
         Assert.Equal(90, Obj("platform").transform.localEulerAngles.y, 2);
         Assert.Equal(30, Obj("light").transform.localEulerAngles.x, 2);
-        var paint = Get<SwapCarTexture>("paint");
-        var mesh = Get<Renderer>("MainMesh");
-        Assert.Same(paint.textures[0], mesh.material.mainTexture);
-        Assert.Null(mesh.sharedMaterial.mainTexture);
+        Assert.Contains("texture blue", Do("show MainMesh"));
         Do("paint SwapTexture", "paint SwapTexture");
-        Assert.Same(paint.textures[2], mesh.material.mainTexture);
+        Assert.Contains("texture white", Do("show MainMesh"));
         Do("paint SwapTexture");
-        Assert.Same(paint.textures[0], mesh.material.mainTexture);
+        Assert.Contains("texture blue", Do("show MainMesh"));
         float y = Obj("Float").transform.eulerAngles.y;
         Do("wait 1");
         Assert.Equal(30, Obj("Float").transform.eulerAngles.y - y, 1);

@@ -205,7 +205,7 @@ public class JoystickEvent : MonoBehaviour
 			//if hero blocked
 			if (!States.blocking) {
 				// Unblocked damage by fist name: fist 20, fist30 30, fist40 40, fist50 50, fist60
-				// 70.
+				// 60.
 				hit ();
 
 				life = life - 20;
@@ -330,8 +330,8 @@ public class JoystickEvent : MonoBehaviour
 				
 				hit ();
 
-				life = life - 70;
-				goneherolife (70);
+				life = life - 60;
+				goneherolife (60);
 
 
 				updatelifebar ();
@@ -455,9 +455,8 @@ public class JoystickEvent : MonoBehaviour
 	void checkdeath()
 	{
 
-		// Death needs life below zero: from 100, five hits of 20 leave 0 and the hero still
-		// stands.
-		if (life < 0) {
+		// Death comes at zero life or below: from 100, five hits of 20 end the hero.
+		if (life <= 0) {
 			jysoff ();
 		
 			hero.SetInteger ("action", 0);

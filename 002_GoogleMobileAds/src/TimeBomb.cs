@@ -69,9 +69,8 @@ public class TimeBomb : MonoBehaviour {
                 timeleftint=(int)timeLeft;
                 // Example: 125 s shows "2:05".
                 timer.text = string.Format("{0:0}:{1:00}", Mathf.Floor(timeleftint/60),timeleftint % 60);
-                // Fires at -1, about a second after the label reads 0:00, since truncation gives 0
-                // for anything above -1.
-                if(timeleftint < 0)
+                // Fires as soon as the time runs out.
+                if(timeLeft <= 0)
                 {
                     timer.text = "0.0 S";
                     print("Gameover");

@@ -200,9 +200,10 @@ public class armoury : MonoBehaviour
 
     public void buypunch()
     {
-        // The level is reread from PlayerPrefs instead of trusting the field, so a purchase always
-        // builds on the saved value.
+        // The level and xp are reread from PlayerPrefs instead of trusting the fields, so a
+        // purchase always builds on the saved values.
         pospunch = PlayerPrefs.GetInt("punch", 0);
+        refreshxp();
         if (pospunch < 4)
         {
             // The price grows with the level being bought: with a multiplier of 3, levels 1 to 4
@@ -229,6 +230,7 @@ public class armoury : MonoBehaviour
     public void buykick()
     {
         poskick = PlayerPrefs.GetInt("kick", 0);
+        refreshxp();
         if (poskick < 4)
         {
             cost = (poskick + 1) * 100 * costmultiplier;
@@ -250,6 +252,7 @@ public class armoury : MonoBehaviour
     public void buyforehead()
     {
         posforehead = PlayerPrefs.GetInt("forehead", 0);
+        refreshxp();
         if (posforehead < 2)
         {
             cost = (posforehead + 1) * 100 * costmultiplier;
@@ -271,6 +274,7 @@ public class armoury : MonoBehaviour
     public void buysleepdart()
     {
         possleepdart = PlayerPrefs.GetInt("sleepdart", 0);
+        refreshxp();
         if (possleepdart < 2)
         {
             // Weapons use the larger multiplier of 8, so the two levels cost 800 and 1600 xp.
@@ -293,6 +297,7 @@ public class armoury : MonoBehaviour
     public void buyshockwave()
     {
         posshockwave = PlayerPrefs.GetInt("shockwave", 0);
+        refreshxp();
         if (posshockwave < 2)
         {
             cost = (posshockwave + 1) * 100 * costmultiplierweapons;
@@ -314,6 +319,7 @@ public class armoury : MonoBehaviour
     public void buyforearm()
     {
         posforearm = PlayerPrefs.GetInt("forearm", 0);
+        refreshxp();
         if (posforearm < 4)
         {
             cost = (posforearm + 1) * 100 * costmultiplierhealth;
@@ -337,6 +343,7 @@ public class armoury : MonoBehaviour
     public void buycalf()
     {
         poscalf = PlayerPrefs.GetInt("calf", 0);
+        refreshxp();
         if (poscalf < 4)
         {
             cost = (poscalf + 1) * 100 * costmultiplierhealth;
@@ -359,6 +366,7 @@ public class armoury : MonoBehaviour
     public void buyarmour()
     {
         posarmour = PlayerPrefs.GetInt("armour", 0);
+        refreshxp();
         if (posarmour < 4)
         {
             cost = (posarmour + 1) * 100 * costmultiplierhealth;
@@ -643,14 +651,12 @@ public class armoury : MonoBehaviour
 
     public void home()
     {
-        // Reports the final totals on leaving the screen. Note that the defaults here differ from
-        // the ones used elsewhere in the file: life defaults to 0 rather than 100, and colour to 0
-        // rather than 1, so a player who never made a choice is reported with different values
-        // than the ones shown on screen.
+        // Reports the final totals on leaving the screen, with the same defaults as shown on
+        // screen: life 100, colour 1 and horn 1.
         SA.Common.Pattern.Singleton<AndroidGoogleAnalytics>.instance.SendEvent("CArmoury", "exit", "power"+damage);
-        SA.Common.Pattern.Singleton<AndroidGoogleAnalytics>.instance.SendEvent("CArmoury", "exit", "health"+PlayerPrefs.GetInt("life",0));
-        SA.Common.Pattern.Singleton<AndroidGoogleAnalytics>.instance.SendEvent("CArmoury", "exit", "color"+PlayerPrefs.GetInt("color", 0));
-        SA.Common.Pattern.Singleton<AndroidGoogleAnalytics>.instance.SendEvent("CArmoury", "exit", "horn"+PlayerPrefs.GetInt("horn", 0));
+        SA.Common.Pattern.Singleton<AndroidGoogleAnalytics>.instance.SendEvent("CArmoury", "exit", "health"+PlayerPrefs.GetInt("life",100));
+        SA.Common.Pattern.Singleton<AndroidGoogleAnalytics>.instance.SendEvent("CArmoury", "exit", "color"+PlayerPrefs.GetInt("color", 1));
+        SA.Common.Pattern.Singleton<AndroidGoogleAnalytics>.instance.SendEvent("CArmoury", "exit", "horn"+PlayerPrefs.GetInt("horn", 1));
         // Scene "0" is loaded by name, so the build settings need a scene with that name.
         Application.LoadLevel("0");
     }

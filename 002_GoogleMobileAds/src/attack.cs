@@ -587,6 +587,7 @@ public class attack : MonoBehaviour {
         States.playing=true;
     }
     public void armoury(){
+        Time.timeScale = 1;
         States.ltl=-2;
         Application.LoadLevel("loading");
     }

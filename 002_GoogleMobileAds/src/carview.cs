@@ -17,7 +17,7 @@ public class carview : MonoBehaviour
 	void OnTriggerEnter(Collider o)
 	{
 		// Its own brake is excluded so switching it on cannot trigger itself.
-		if(o.name=="Player" || (o.name == "brake" && o.transform.GetInstanceID() != brake.GetInstanceID()) || o.name == "turner(Clone)")
+		if(o.name=="Player" || (o.name == "brake" && o.gameObject.GetInstanceID() != brake.GetInstanceID()) || o.name == "turner(Clone)")
 		{
 			print(transform.parent.GetInstanceID()+"  "+o.GetInstanceID());
 			brake.active=true;

@@ -78,11 +78,20 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        Material own;
+        bool own;
+        /// <summary>The material it wears: shared with other renderers until material is first used.</summary>
         public Material sharedMaterial;
         public bool enabled { get => on; set => on = value; }
-        /// <summary>This renderer's own copy of its material, made on first use.</summary>
-        public Material material => own ??= sharedMaterial == null ? new Material("material") : new Material(sharedMaterial);
+        /// <summary>This renderer's own copy of its material, made on first use and worn from then on.</summary>
+        public Material material
+        {
+            get
+            {
+                if (!own) sharedMaterial = sharedMaterial == null ? new Material("material") : new Material(sharedMaterial);
+                own = true;
+                return sharedMaterial;
+            }
+        }
     }
 
     public class TrailRenderer : Renderer { }
