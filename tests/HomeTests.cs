@@ -46,6 +46,7 @@ public class HomeTests
         Do("armoury buysleepdart");
         Assert.Equal(3400, PlayerPrefs.GetInt("xp"));
         Assert.Equal("FULL", Text("costsleepdart"));
+        Assert.Equal(15, States.dartdamage);
     }
 
     [Fact]

@@ -122,7 +122,8 @@ public class JoystickEvent : MonoBehaviour
 			source.volume = 0.4f;
 			source.Stop ();
 			source.loop = true;
-			source.PlayOneShot (clip);
+			source.clip = clip;
+			source.Play ();
 			musicplaying = true;
 			switching = false;
 		} else {
@@ -167,7 +168,8 @@ public class JoystickEvent : MonoBehaviour
 		switching = false;
 		source.Stop ();
 		source.loop = true;
-		source.PlayOneShot (clip0);
+		source.clip = clip0;
+		source.Play ();
 	}
 
 	void OnTriggerEnter (Collider o)

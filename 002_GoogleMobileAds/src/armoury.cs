@@ -502,6 +502,7 @@ public class armoury : MonoBehaviour
         {
             costsleepdart.text = "FULL";
         }
+        updatedamages();
     }
 
     private void refreshdshockwave()
@@ -519,6 +520,7 @@ public class armoury : MonoBehaviour
         {
             costshockwave.text = "FULL";
         }
+        updatedamages();
     }
 
     private void refreshrforearm()

@@ -171,6 +171,7 @@ public class attack : MonoBehaviour {
         blockbuttonpressed = false;
 		blocktime = 0;
 		States.blockunits = 0;
+		prevblocktimeint=0;
         blockoff();
         tutorial = false;
         timetutorial = 0;

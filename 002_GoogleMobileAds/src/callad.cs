@@ -56,6 +56,12 @@ public class callad : MonoBehaviour {
         print("admob ad opened");
         LoadInterstitialAd();
     }
+    void OnDestroy(){
+        // The ad client outlives the scene, so a reloaded scene would otherwise add its handlers
+        // on top of these.
+        AndroidAdMob.Client.OnInterstitialLoaded -= this.OnInterstisialsLoaded;
+        AndroidAdMob.Client.OnInterstitialOpened -= this.OnInterstisialsOpen;
+    }
     private void OnInterstisialsClosed(){
         
         IsInterstisialsAdReady = false;

@@ -32,7 +32,8 @@ public class target1 : MonoBehaviour
 								if (camaxisanimation != null) {camaxisanimation.Play ("camgosidewise");	}		
 
 								if (heroanim != null) {
-										hostageanim.transform.LookAt(heroanim.transform);	
+										if (hostageanim != null)
+											hostageanim.transform.LookAt(heroanim.transform);	
 										heroanim.SetFloat ("walk", 0);
 								}
 						}
