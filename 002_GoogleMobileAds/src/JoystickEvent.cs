@@ -98,7 +98,7 @@ public class JoystickEvent : MonoBehaviour
 		// When no "ad" object exists the lookup throws and ad stays null; pausestuff checks for
 		// that.
 		try
-		{	ad= GameObject.Find("ad").gameObject.GetComponent<callad>();
+		{	ad= GameObject.Find("ad").GetComponent<callad>();
 
 		}catch{}
 
@@ -793,7 +793,7 @@ public class JoystickEvent : MonoBehaviour
 	void updatelifebar()
 	{
 		// For example, 60 of 100 fills 0.6; negative life shows as "0".
-		lifebar.fillAmount = life/lifebackup*1f;
+		lifebar.fillAmount = life/lifebackup;
 		if (life >= 0) {
 			lifetext.text = "" + life;
 		} else {

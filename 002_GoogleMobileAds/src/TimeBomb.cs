@@ -26,7 +26,7 @@ public class TimeBomb : MonoBehaviour {
 		counting = true;
         distance=0;
         if(pointer !=null){
-            distanceui = pointer.transform.Find("distance").GetComponent<UnityEngine.UI.Text>();
+            distanceui = pointer.Find("distance").GetComponent<UnityEngine.UI.Text>();
             pointer.gameObject.SetActive(true);
             tracking=true;
             // tracker is a child of axis, so its local yaw is the bomb's bearing relative to axis.

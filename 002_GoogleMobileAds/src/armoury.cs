@@ -80,7 +80,7 @@ public class armoury : MonoBehaviour
         // null.
         try
         {
-            inapp = GameObject.Find("myinapp").gameObject.GetComponent<myinapp>();
+            inapp = GameObject.Find("myinapp").GetComponent<myinapp>();
         }
         catch { }
     }
@@ -432,7 +432,7 @@ public class armoury : MonoBehaviour
         // Bars are only switched on, never off, which is enough because levels only ever go up on
         // this screen. The second bound stops the index from running past the four bars when a
         // stored value is larger.
-        for (int i = 0; i < pospunch && i < (4); i++)
+        for (int i = 0; i < pospunch && i < 4; i++)
         {
             scalespunch[i].SetActive(true);
         }
@@ -452,7 +452,7 @@ public class armoury : MonoBehaviour
     private void refreshdkick()
     {
         poskick = PlayerPrefs.GetInt("kick", 0);
-        for (int i = 0; i < poskick && i < (4); i++)
+        for (int i = 0; i < poskick && i < 4; i++)
         {
             scaleskick[i].SetActive(true);
         }
@@ -472,7 +472,7 @@ public class armoury : MonoBehaviour
         posforehead = PlayerPrefs.GetInt("forehead", 0);
         // Forehead, dart and shockwave have two levels, so their bar arrays and caps use 2 instead
         // of 4.
-        for (int i = 0; i < posforehead && i < (2); i++)
+        for (int i = 0; i < posforehead && i < 2; i++)
         {
             scalesforehead[i].SetActive(true);
         }
@@ -490,7 +490,7 @@ public class armoury : MonoBehaviour
     private void refreshdsleepdart()
     {
         possleepdart = PlayerPrefs.GetInt("sleepdart", 0);
-        for (int i = 0; i < possleepdart && i < (2); i++)
+        for (int i = 0; i < possleepdart && i < 2; i++)
         {
             scalessleepdart[i].SetActive(true);
         }
@@ -508,7 +508,7 @@ public class armoury : MonoBehaviour
     private void refreshdshockwave()
     {
         posshockwave = PlayerPrefs.GetInt("shockwave", 0);
-        for (int i = 0; i < posshockwave && i < (2); i++)
+        for (int i = 0; i < posshockwave && i < 2; i++)
         {
             scalesshockwave[i].SetActive(true);
         }
@@ -526,7 +526,7 @@ public class armoury : MonoBehaviour
     private void refreshrforearm()
     {
         posforearm = PlayerPrefs.GetInt("forearm", 0);
-        for (int i = 0; i < posforearm && i < (4); i++)
+        for (int i = 0; i < posforearm && i < 4; i++)
         {
             scalesforearm[i].SetActive(true);
         }
@@ -543,7 +543,7 @@ public class armoury : MonoBehaviour
     private void refreshrcalf()
     {
         poscalf = PlayerPrefs.GetInt("calf", 0);
-        for (int i = 0; i < poscalf && i < (4); i++)
+        for (int i = 0; i < poscalf && i < 4; i++)
         {
             scalescalf[i].SetActive(true);
         }
@@ -560,7 +560,7 @@ public class armoury : MonoBehaviour
     private void refreshrarmour()
     {
         posarmour = PlayerPrefs.GetInt("armour", 0);
-        for (int i = 0; i < posarmour && i < (4); i++)
+        for (int i = 0; i < posarmour && i < 4; i++)
         {
             scalesarmour[i].SetActive(true);
         }
@@ -608,7 +608,7 @@ public class armoury : MonoBehaviour
         print("adding " + n);
         // The stored life is read with a default of 100 so that the first bonus lands on top of
         // the base value rather than on zero.
-        PlayerPrefs.SetInt("life", (PlayerPrefs.GetInt("life", 100) + n));
+        PlayerPrefs.SetInt("life", PlayerPrefs.GetInt("life", 100) + n);
         updatelifeadded();
     }
 

@@ -94,8 +94,8 @@ public class attack : MonoBehaviour {
         timeLeft = timebackup;
 		States.heavyweaponarmed = true;
         player = hero.parent.parent.parent;
-        camaxis = player.Find("CameraAxis").transform;
-        camaxisinner = camaxis.Find("camyAxis").transform;
+        camaxis = player.Find("CameraAxis");
+        camaxisinner = camaxis.Find("camyAxis");
         if(actionA){
             actionA.interactable = true;
         }
@@ -105,7 +105,7 @@ public class attack : MonoBehaviour {
         // The empty catch leaves inapp null when no "myinapp" object exists; buydart and buywave
         // check for that.
         try{
-        inapp=GameObject.Find("myinapp").gameObject.GetComponent<myinapp>();
+        inapp=GameObject.Find("myinapp").GetComponent<myinapp>();
         }catch{}
 	}
     void Update () {
@@ -222,7 +222,7 @@ public class attack : MonoBehaviour {
             States.attacking=true;
             currentattackid = Random.Range(0,100);
             index = Random.Range (0, opponents.childCount);
-            hero.LookAt(opponents.GetChild(index).transform);
+            hero.LookAt(opponents.GetChild(index));
             startcounter();
         }
     }
@@ -237,7 +237,7 @@ public class attack : MonoBehaviour {
             States.attacking=true;
             currentattackid = Random.Range(0,100);
             index = Random.Range (0, opponents.childCount);
-            hero.LookAt(opponents.GetChild(index).transform);
+            hero.LookAt(opponents.GetChild(index));
             startheavy();
             startrefill();
 			StartCoroutine(resetaction(currentattackid));
@@ -358,9 +358,9 @@ public class attack : MonoBehaviour {
     void alignplayertocam(){
         // Turns the player to the camera's yaw, then zeroes the camera rig relative to the player
         // so the aim keeps the same view.
-        player.transform.rotation = Quaternion.Euler(0,camaxis.transform.eulerAngles.y,0);
-        camaxis.transform.localEulerAngles = new Vector3(0,0,0);
-        camaxisinner.transform.localEulerAngles = new Vector3(5,0,0);
+        player.rotation = Quaternion.Euler(0,camaxis.eulerAngles.y,0);
+        camaxis.localEulerAngles = new Vector3(0,0,0);
+        camaxisinner.localEulerAngles = new Vector3(5,0,0);
     }
 
     public void dartBup(){

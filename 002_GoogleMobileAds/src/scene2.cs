@@ -10,7 +10,7 @@ using System.Collections;
 		void Start()
 		{
 				StartCoroutine (activatevillans());
-				Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+				Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		}
 		IEnumerator activatevillans()
 		{

@@ -7,7 +7,7 @@ public class scene3 : MonoBehaviour {
 		// This is set before the wait, so 6.5 scaled seconds take 13 real seconds.
 		Time.timeScale = 0.5f;
 		StartCoroutine (activatevillans ());
-		Screen.sleepTimeout= (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout= SleepTimeout.NeverSleep;
 		
 	}
 	IEnumerator activatevillans()

@@ -19,7 +19,7 @@ public class scene4 : MonoBehaviour {
 		// is activated.
 		bullet0 = Instantiate (bullet,GunMuzzle.position, Quaternion.identity) as GameObject;
 		bullet0.transform.LookAt (heroinechest);
-		bullet0.gameObject.active = true;
+		bullet0.active = true;
 	}
 
 	void Update(){

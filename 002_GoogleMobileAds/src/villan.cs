@@ -165,7 +165,7 @@ Transform neck;
 										canimation.Play ("strangled");
 						// Parented to the hero's neckpoint so it follows the strangle; heay1end
 						// detaches it after 1.5 s.
-						transform.parent=o.transform.Find("neckpoint").transform;
+						transform.parent=o.transform.Find("neckpoint");
 						transform.localEulerAngles=new Vector3(33f,53f,84f);
 						transform.localPosition=new Vector3(0.751f,-0.099f,-1.288f);
 						States.heavy=true;
