@@ -632,7 +632,7 @@ public class JoystickEvent : MonoBehaviour
 	void resettransform()
 	{
 		transform.LookAt (viewpoint);
-		camaxis.localRotation = Quaternion.Euler (0f, 0f, 0f);
+		camaxis.localRotation = Quaternion.identity;
 		camatorigin = true;
 	
 	}
@@ -694,7 +694,7 @@ public class JoystickEvent : MonoBehaviour
 
 			} else if (Mathf.Abs (move.joystickAxis.y) >= 0.5) {
 				hero.SetFloat ("walk", move.joystickAxis.y);
-				herotransform.localRotation = Quaternion.Euler (0f, 0, 0f);
+				herotransform.localRotation = Quaternion.identity;
 
 				if (!camatorigin) {
 					resettransform ();
@@ -834,7 +834,7 @@ public class JoystickEvent : MonoBehaviour
 		print ("snipeme");
 		// Spawns at the sniper, the parent of the laser trigger; the prefab needs a child named
 		// "Camera".
-		sniperbullet = Instantiate (sniperbulletsample, pos, Quaternion.Euler (0,0,0));
+		sniperbullet = Instantiate (sniperbulletsample, pos, Quaternion.identity);
 
 		bulletcam = sniperbullet.Find ("Camera").gameObject;
 		sniperlaser.gameObject.SetActive (false);

@@ -32,7 +32,7 @@ public class TimeBomb : MonoBehaviour {
             // tracker is a child of axis, so its local yaw is the bomb's bearing relative to axis.
             tracker = new GameObject();
             tracker.transform.parent = axis;
-            tracker.transform.localPosition = new Vector3(0,0,0);
+            tracker.transform.localPosition = Vector3.zero;
             tracker.transform.LookAt(transform);
 
         }

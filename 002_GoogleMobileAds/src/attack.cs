@@ -359,7 +359,7 @@ public class attack : MonoBehaviour {
         // Turns the player to the camera's yaw, then zeroes the camera rig relative to the player
         // so the aim keeps the same view.
         player.rotation = Quaternion.Euler(0,camaxis.eulerAngles.y,0);
-        camaxis.localEulerAngles = new Vector3(0,0,0);
+        camaxis.localEulerAngles = Vector3.zero;
         camaxisinner.localEulerAngles = new Vector3(5,0,0);
     }
 

@@ -14,7 +14,7 @@ int value;
 				// pointer offset.
 				tracker=new GameObject();
 				tracker.transform.parent=axis;
-				tracker.transform.localPosition=new Vector3(0,0,0);
+				tracker.transform.localPosition=Vector3.zero;
 				tracker.transform.LookAt(transform);
 
 			}

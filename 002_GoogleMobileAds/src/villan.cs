@@ -59,7 +59,7 @@ Transform neck;
 			transform.LookAt(player);
 						// Moves by Translate, not through Body, at 4 units per second; a 0.02 s
 						// step moves 0.08.
-						transform.Translate (new Vector3 (0f, 0f, 1f) * 4f * Time.deltaTime);
+						transform.Translate (Vector3.forward * 4f * Time.deltaTime);
 				}
 		}
 		
@@ -209,7 +209,7 @@ Transform neck;
 		/// "-2" and "0".
 		/// </summary>
 		void showgonelife(int gone,int life){
-				gonelife = Instantiate (gonelifesample, transform.position, Quaternion.Euler (0f, 0f, 0f));
+				gonelife = Instantiate (gonelifesample, transform.position, Quaternion.identity);
 				gonelife.Find ("gone").GetComponent<TextMesh> ().text = "-"+ gone+string.Empty ;
 				if (life > 0) {
 						gonelife.Find ("life").GetComponent<TextMesh> ().text = life+string.Empty;
