@@ -56,7 +56,7 @@ public class GeneralSharing : MonoBehaviour {
 	public void OnShareSimpleTextwithreward(){
 		// The bonus is granted and the flag set before the share sheet opens, so the reward does
 		// not depend on the share being completed.
-		dothething ();
+		givesharebonus ();
 		Singleton<AndroidGoogleAnalytics>.instance.SendEvent("CShare","levelscreen","with_reward");
 		ShareAndroidText();
 	}
@@ -66,7 +66,7 @@ public class GeneralSharing : MonoBehaviour {
 		ShareAndroidTextnew();
 	}
 
-	void dothething(){
+	void givesharebonus(){
 		// A missing "shared" key reads as 0, so the 250 bonus applies only once; for example, xp
 		// 100 becomes 350.
 		if (PlayerPrefs.GetInt ("shared") == 0) {

@@ -106,7 +106,7 @@ public class JoystickEvent : MonoBehaviour
 	//we detect another one just came into our trigger zone
 	//if thats the first one then we need to hit the hand singal and engange the enemy 
 
-	void opp2()
+	void startfightmusic()
 	{
 		StartCoroutine (startin2 ());
 	}
@@ -132,7 +132,7 @@ public class JoystickEvent : MonoBehaviour
 
 	}
 
-	void opp0()
+	void stopfightmusic()
 	{
 
 		print ("opp0");
@@ -182,7 +182,7 @@ public class JoystickEvent : MonoBehaviour
 			o.transform.parent.parent = opponents;
 			States.opponentcount++;
 			if (background == 1 && States.opponentcount >= 1 && fightmusic && !musicplaying && !switching) {
-				opp2 ();
+				startfightmusic ();
 			}
 			//engage
 			if (States.opponentcount <= 1) {
@@ -406,7 +406,7 @@ public class JoystickEvent : MonoBehaviour
 			States.opponentcount--;
 			relax ();
 			if (background == 1 && States.opponentcount < 1 && fightmusic && musicplaying && !switching) {
-				opp0 ();
+				stopfightmusic ();
 			}
 		}
 		else if (o.name.StartsWith ("fist")) {
@@ -596,7 +596,7 @@ public class JoystickEvent : MonoBehaviour
 		// Catches the case where the last enemy left while a music switch was still running.
 		if (background  ==1&& musicplaying && States.opponentcount <1 && !switching) 
 		{
-			opp0 ();
+			stopfightmusic ();
 
 		}
 
@@ -786,9 +786,9 @@ public class JoystickEvent : MonoBehaviour
 		}
 	}
 
-	void turn(Vector3 endange)
+	void turn(Vector3 endangle)
 	{
-		herotransform.eulerAngles = endange;
+		herotransform.eulerAngles = endangle;
 	}
 	void updatelifebar()
 	{

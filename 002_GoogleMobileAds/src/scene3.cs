@@ -6,11 +6,11 @@ public class scene3 : MonoBehaviour {
 	void Start(){
 		// This is set before the wait, so 6.5 scaled seconds take 13 real seconds.
 		Time.timeScale = 0.5f;
-		StartCoroutine (activatevillans ());
+		StartCoroutine (activatenext ());
 		Screen.sleepTimeout= SleepTimeout.NeverSleep;
 		
 	}
-	IEnumerator activatevillans()
+	IEnumerator activatenext()
 	{
 		yield return new WaitForSeconds (6.5f);
 

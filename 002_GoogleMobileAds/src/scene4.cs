@@ -8,11 +8,11 @@ public class scene4 : MonoBehaviour {
 	public Transform heroinechest;
 	void Start(){
 		
-		StartCoroutine (activatevillans ());
+		StartCoroutine (firebullet ());
 
 		
 	}
-	IEnumerator activatevillans()
+	IEnumerator firebullet()
 	{
 		yield return new WaitForSeconds (3);
 		// The bullet spawns at the muzzle after 3 seconds and is aimed at heroinechest before it

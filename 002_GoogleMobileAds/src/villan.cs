@@ -152,7 +152,7 @@ Transform neck;
 						// once and the label shows -100 and 0.
 						if(!States.heavy){
 						//neck hit
-						StartCoroutine(heay1end());
+						StartCoroutine(heavy1end());
 						StartCoroutine (actionnamereset ());
 										dead = true;
 										life -= 100;
@@ -163,7 +163,7 @@ Transform neck;
 										transform.GetComponent<CapsuleCollider> ().enabled = false;
 										canimation.Stop();
 										canimation.Play ("strangled");
-						// Parented to the hero's neckpoint so it follows the strangle; heay1end
+						// Parented to the hero's neckpoint so it follows the strangle; heavy1end
 						// detaches it after 1.5 s.
 						transform.parent=o.transform.Find("neckpoint");
 						transform.localEulerAngles=new Vector3(33f,53f,84f);
@@ -173,7 +173,7 @@ Transform neck;
 				} else if (o.name == "heroheavykick") {
 						if(!States.heavy){
 						//heavy kick
-						StartCoroutine(heay2end());
+						StartCoroutine(heavy2end());
 						StartCoroutine (actionnamereset ());
 										dead = true;
 										life -= 100;
@@ -261,7 +261,7 @@ Transform neck;
 	/// Releases the enemy at its spawn height, awards xp and clears States.heavy so another
 	/// finisher can start. opponentcount was already lowered when the move began.
 	/// </summary>
-	IEnumerator heay1end(){
+	IEnumerator heavy1end(){
 			yield return new WaitForSeconds (1.5f);
 			herobodyname= string.Empty;
 			transform.parent = null;
@@ -272,7 +272,7 @@ Transform neck;
 						States.killcount++;
 						States.heavy=false;
 	}
-	IEnumerator heay2end(){
+	IEnumerator heavy2end(){
 			yield return new WaitForSeconds (1.5f);
 			herobodyname=string.Empty;
 			transform.parent=null;
