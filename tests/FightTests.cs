@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Play;
 
-/// <summary>The fight level's jobs, then the rules they rest on.</summary>
+/// <summary>What the fight level does, then the rules it rests on.</summary>
 public class FightTests
 {
     static void Engage(string enemy)

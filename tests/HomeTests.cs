@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-/// <summary>The home screen's, the armoury's and the services' jobs, then the rules they rest on.</summary>
+/// <summary>What the home screen, the armoury and the services do, then the rules they rest on.</summary>
 public class HomeTests
 {
     static void Armoury(params string[] prefs)

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-/// <summary>The cutscene's, traffic's and car showroom's jobs, then the rules they rest on.</summary>
+/// <summary>What the cutscene, traffic and car showroom do, then the rules they rest on.</summary>
 public class SceneTests
 {
     /// <summary>How far the transform's forward is from the way to the target (0 when it faces it).</summary>
